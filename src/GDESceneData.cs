@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+	public class GDESceneData
+	{
+		public string Key;
+	}
+}
