@@ -17,8 +17,7 @@ public class ItemListCtrl : MonoBehaviour {
     public bool isFreash;
 
     /// <summary>
-    /// -1 means nothing chosen yet. FreashCarData indexes itemlist with it, so a click must set it
-    /// first.
+    /// -1 means nothing chosen yet.
     /// </summary>
     public int NowItemIndex = -1;
 
@@ -140,7 +139,7 @@ public class ItemListCtrl : MonoBehaviour {
 
     public void FreashCarData()
     {
-        itemlist[NowItemIndex].LoadData(CreateItemData(Garage.single.GetNowCar()));
+        itemlist[Garage.single.nowCar].LoadData(CreateItemData(Garage.single.GetNowCar()));
     }
 
     public GameDataEditor.GDEItemData CreateItemData(GameDataEditor.GDECarData data)

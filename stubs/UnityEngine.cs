@@ -331,11 +331,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3
@@ -560,7 +555,6 @@ namespace UnityEngine.SceneManagement
 		static Scene active;
 		static string pending;
 		static AsyncOperation loading;
-		static bool inFrame;
 		static int frame;
 
 		public static Scene GetActiveScene()
@@ -568,12 +562,10 @@ namespace UnityEngine.SceneManagement
 			return active;
 		}
 
-		/// <summary>Takes effect at the end of the frame, or at once between frames.</summary>
+		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void LoadScene(string name)
 		{
 			pending = name;
-			if (!inFrame)
-				Apply();
 		}
 
 		public static AsyncOperation LoadSceneAsync(string name)
@@ -603,7 +595,6 @@ namespace UnityEngine.SceneManagement
 		/// <summary>For the host: runs one frame (Start, Update, tweens), then a pending scene load.</summary>
 		public static void RunFrame()
 		{
-			inFrame = true;
 			if (loading != null && loading.frame < frame)
 			{
 				loading.progress = 1;
@@ -630,7 +621,6 @@ namespace UnityEngine.SceneManagement
 				Time.tick();
 			Input.EndFrame();
 			frame++;
-			inFrame = false;
 			if (pending != null)
 				Apply();
 		}

@@ -18,11 +18,12 @@ public class Program
 			Run(line);
 	}
 
-	/// <summary>Registers the scenes, loads one and runs its first frame.</summary>
+	/// <summary>Registers the scenes, loads one at the end of a frame and runs its first frame.</summary>
 	public static void Start(string scene)
 	{
 		Scenes.Register();
 		SceneManager.LoadScene(scene);
+		SceneManager.RunFrame();
 		SceneManager.RunFrame();
 	}
 
