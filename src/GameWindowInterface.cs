@@ -10,14 +10,15 @@ public enum GameWindow
 }
 
 /// <summary>
-/// A window of the game. Each registers itself when it wakes and starts hidden; the ones shown
-/// are closed again last first.
+/// A window of the game. Each registers itself when it wakes and starts hidden; the open ones
+/// close again last shown first.
 /// </summary>
 public class GameWindowInterface : MonoBehaviour
 {
 	public GameWindow window;
+	int shownAt;
+	static int shows;
 	static List<GameWindowInterface> windows = new List<GameWindowInterface>();
-	static List<GameWindowInterface> opened = new List<GameWindowInterface>();
 
 	void Awake()
 	{
@@ -32,27 +33,25 @@ public class GameWindowInterface : MonoBehaviour
 			if (w && w.window == window)
 			{
 				w.gameObject.SetActive(true);
-				opened.Remove(w);
-				opened.Add(w);
+				w.shownAt = ++shows;
 			}
 		}
 		if (isSound)
 			MasterAudio.PlaySound("Menu_Click01");
 	}
 
-	/// <summary>Hides the last window shown that is still open; false when none is.</summary>
+	/// <summary>Hides the open window shown last; false when none is open.</summary>
 	public static bool CloseLastWindow()
 	{
-		for (int i = opened.Count - 1; i >= 0; i--)
+		GameWindowInterface last = null;
+		foreach (GameWindowInterface w in windows)
 		{
-			GameWindowInterface w = opened[i];
-			opened.RemoveAt(i);
-			if (w && w.gameObject.activeSelf)
-			{
-				w.gameObject.SetActive(false);
-				return true;
-			}
+			if (w && w.gameObject.activeSelf && (last == null || w.shownAt > last.shownAt))
+				last = w;
 		}
-		return false;
+		if (last == null)
+			return false;
+		last.gameObject.SetActive(false);
+		return true;
 	}
 }

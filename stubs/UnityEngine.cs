@@ -244,15 +244,16 @@ namespace UnityEngine
 			{
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					ParameterInfo[] ps = m.GetParameters();
-					if (m.Name != method || (value != null && (ps.Length == 0 || !ps[0].ParameterType.IsInstanceOfType(value))))
+					if (m.Name != method)
 						continue;
+					ParameterInfo[] ps = m.GetParameters();
 					object[] args = new object[ps.Length];
-					bool fits = true;
+					bool fits = value == null || (ps.Length > 0 && ps[0].ParameterType.IsInstanceOfType(value));
 					for (int i = 0; i < ps.Length; i++)
 					{
-						args[i] = i == 0 && value != null ? value : ps[i].DefaultValue;
-						fits &= (i == 0 && value != null) || ps[i].IsOptional;
+						bool given = i == 0 && value != null;
+						args[i] = given ? value : ps[i].DefaultValue;
+						fits &= given || ps[i].IsOptional;
 					}
 					if (!fits)
 						continue;

@@ -117,6 +117,7 @@ public class JobTests
 	public void RealMoneyChangesNothingUntilPaid()
 	{
 		Program.Start("Garage");
+		ZallalinSDK.Instance().watched = true;
 		Do("Cars/Plane/ItemListInfo_[1] OnClick", "Garage OnRealMoneyBuy", "Cars/BuyPanel OnRealMoney", "Cars/BuyPanel OnWatch");
 		Assert.Contains("billing car2_buy: unpaid", log.ToString());
 		Assert.False(Car.isunlcok);
