@@ -286,7 +286,6 @@ public class JobTests
 		Assert.True(Shown("Help"));
 		Do("HelpScreen OnPlay", "wait 2");
 		Assert.Equal("SceneSelect", Scene());
-		Program.Start("Garage");
 		Program.Start("Cover");
 		Do("HelpScreen OnBack", "wait 2");
 		Assert.Equal("Cover", Scene());
