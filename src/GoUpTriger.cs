@@ -18,14 +18,14 @@ public class GoUpTriger : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-        // V boards and C leaves. Both fade for one second, then call the named method on this
-        // object, so DoRide and DoUnRide must keep their names.
-        if(Input.GetKeyDown(KeyCode.V))
+        // V boards while someone is in the trigger and C leaves the car in use. Both fade for
+        // one second, then call the named method on this object, so DoRide and DoUnRide must keep their names.
+        if(havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1f, gameObject, "DoRide", 0f);
             MasterAudio.PlaySound("Ride");
         }
-        if (Input.GetKeyDown(KeyCode.C))
+        if (car.GetComponent<VehicleController>().isCanUse && Input.GetKeyDown(KeyCode.C))
         {
             FadeEffect.DoFade(1f, gameObject, "DoUnRide", 0f);
             MasterAudio.PlaySound("Ride");

@@ -37,9 +37,13 @@ public class LevelSelect : GameWindowInterface {
                 levelkeylist.Add(i);
             }
         }
-        // 不曾创建列表
-        if(!isInit)
+        // 不曾创建列表, 或关卡数不同
+        if(!isInit || levelList.Count != levelkeylist.Count)
         {
+            foreach (var old in levelList)
+            {
+                Destroy(old);
+            }
             levelList = maker.MakeList(levelkeylist.Count);
             isInit = true;
         }

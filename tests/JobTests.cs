@@ -238,6 +238,14 @@ public class JobTests
 		Assert.Equal("", Text("Level2/Number"));
 		Do("Scene2 OnClick");
 		Assert.Equal("4", Text("Level1/Number"));
+		GDELevelDataData level6;
+		Main.Sington().GetGameDate().TryGetCustom("Level6", out level6);
+		level6.belongscene = "Scene1";
+		Do("Scene1 OnClick");
+		Assert.True(Shown("Level4/Lock"));
+		Do("Scene2 OnClick");
+		Assert.Equal("4", Text("Level1/Number"));
+		Assert.False(Shown("Level3"));
 		Do("LevelSelect Back", "wait 0.0625");
 		Assert.Equal("Garage", Scene());
 	}
@@ -314,6 +322,10 @@ public class JobTests
 		NotificationCenter.DefaultCenter.AddObserver(listener, "RideCar");
 		NotificationCenter.DefaultCenter.AddObserver(listener, "UnRideCar");
 		VehicleController car = Get<VehicleController>("Car");
+		Object.Instantiate(car.gameObject);
+		Do("key V", "wait 1");
+		Assert.False(car.isCanUse);
+		car.gameObject.SendMessage("OnTriggerEnter", new Collider());
 		Do("key V", "wait 0.96875");
 		Assert.False(car.isCanUse);
 		Do("wait 0.03125");
@@ -322,8 +334,6 @@ public class JobTests
 		Assert.False(car.isCanUse);
 		Assert.Equal(new List<string> { "RideCar Car (GoUpTriger)", "UnRideCar" }, listener.heard);
 		Assert.Contains("sound: Ride", log.ToString());
-		car.gameObject.SendMessage("OnTriggerEnter", new Collider());
-		Assert.True(Get<GoUpTriger>("Car").havePeople);
 		car.gameObject.SendMessage("OnTriggerExit", new Collider());
 		Assert.False(Get<GoUpTriger>("Car").havePeople);
 	}

@@ -71,7 +71,7 @@ public class Program
 				Show(target);
 			else
 			{
-				target.SendMessage(MenuMethod(target, words[1]));
+				target.SendMessage(MenuMethod(target, words[1]), words[1].StartsWith("OnTrigger") ? new Collider() : null);
 				SceneManager.RunFrame();
 			}
 		}
