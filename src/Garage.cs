@@ -178,9 +178,9 @@ public class Garage : ZallalinComponent
 	{
 		for(int i=0;i<carShows.Count;i++)
 		{
-			carShows[i].gameObject.SetActive(false);
+			carShows[i].SetActive(false);
 		}
-		carShows[nowCar].gameObject.SetActive(true);
+		carShows[nowCar].SetActive(true);
 		if(cars[nowCar].isunlcok)
 		{
 			// isnowPageLock records the last shown lock state, so the lock is hidden and

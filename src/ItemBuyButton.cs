@@ -93,7 +93,7 @@ public class ItemBuyButton : MonoBehaviour {
                  Garage.single.nowCar = nowIndex;
                 datalist.NowItemIndex = nowIndex;
                 Garage.single.FreashPage();
-                 buyUnlcokButton.SetRealMoneyButton(data.money.ToString(), Garage.single.GetNowCar().buycarkeykey, Garage.single.GetNowCar().buycarneedrealmoney, ()=>{ Garage.single.BuyCar(); }, ()=>{ ((ZallalinComponent)Garage.single).BuySucceeded();});
+                 buyUnlcokButton.SetRealMoneyButton(data.money.ToString(), Garage.single.GetNowCar().buycarkeykey, Garage.single.GetNowCar().buycarneedrealmoney, ()=>{ Garage.single.BuyCar(); }, ()=>{ Garage.single.BuySucceeded();});
             }
             else if (type != ItemType.car)
             {

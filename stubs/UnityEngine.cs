@@ -118,7 +118,6 @@ namespace UnityEngine
 			SceneManager.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 
 		/// <summary>This object's names from the root down, joined by '/'.</summary>
