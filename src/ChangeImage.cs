@@ -19,7 +19,7 @@ public class ChangeImage : MonoBehaviour
 		foreach (ChangeImage tab in tabs)
 		{
 			if (tab && tab.group == group)
-				tab.GetComponent<Image>().color = tab.state == state ? Color.white : new Color(0.5f, 0.5f, 0.5f, 1);
+				tab.GetComponent<Image>().color = tab.state == state ? Color.white : Color.gray;
 		}
 	}
 }

@@ -348,8 +348,8 @@ public class Garage : ZallalinComponent
 		UITween.HideTween("WheelBanner");
 		UITween.ShowTween("BoardBanner");
 		GameObject.Find("BoardButton").GetComponent<Image>().color=Color.white;
-		GameObject.Find("PaintButton").GetComponent<Image>().color=new Color(0.5f,0.5f,0.5f,1);
-		GameObject.Find("WheelButton").GetComponent<Image>().color=new Color(0.5f,0.5f,0.5f,1);
+		GameObject.Find("PaintButton").GetComponent<Image>().color=Color.gray;
+		GameObject.Find("WheelButton").GetComponent<Image>().color=Color.gray;
 	}
 
 	void Update ()
