@@ -50,9 +50,9 @@ public class Garage : ZallalinComponent
 		// model.
 		for(int i=0;i<cars.Count;i++)
 		{
-			GameObject tmp=(GameObject)GameObject.Instantiate(Resources.Load("ShowBus/"+cars[i].toshow));
-			tmp.transform.SetParent(busSpace,false);
-			carShows.Add(tmp);
+			GameObject carShow=(GameObject)GameObject.Instantiate(Resources.Load("ShowBus/"+cars[i].toshow));
+			carShow.transform.SetParent(busSpace,false);
+			carShows.Add(carShow);
 			// If no key matches the saved car, nowCar stays 0.
 			if(cars[i].Key==Main.Sington().GetUserData().nowcar)
 			{

@@ -27,13 +27,13 @@ public class LevelSelect : GameWindowInterface {
          nowSceneLevel = scene;
         List<string> levelkeylist = new List<string>();
         List<string> keylist =  Main.Sington().GetKeysBySchema("LevelData");
-        foreach (var i in keylist)
+        foreach (var key in keylist)
         {
             GameDataEditor.GDELevelDataData leveldata;
-            Main.Sington().GetGameDate().TryGetCustom(i, out leveldata);
+            Main.Sington().GetGameDate().TryGetCustom(key, out leveldata);
             if (leveldata.belongscene == scene.nowScene.Key)
             {
-                levelkeylist.Add(i);
+                levelkeylist.Add(key);
             }
         }
         // 不曾创建列表, 或关卡数不同
